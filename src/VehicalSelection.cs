@@ -150,9 +150,9 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber--;
 			Busues[BusNumber].SetActive(true);
-			// Lock keys are built from the index, e.g. index 2 gives "V2L", matching the keys set
-			// in MainUtill.
-			ss = "V" + BusNumber + "L";
+			// Lock keys are built from the index plus one, e.g. index 2 gives "V3L", matching the
+			// 1-based keys set in MainUtill.
+			ss = "V" + (BusNumber + 1) + "L";
 			Lock.SetActive(false);
 			UnlockBtn.SetActive(false);
 			priceTxt.text = VehicalPrices[BusNumber].ToString();
@@ -162,7 +162,7 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber--;
 			Busues[BusNumber].SetActive(true);
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 			if (PlayerPrefs.GetInt(ss) == 0)
 			{
 				Lock.SetActive(true);
@@ -180,7 +180,7 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber--;
 			Busues[BusNumber].SetActive(true);
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 			if (PlayerPrefs.GetInt(ss) == 0)
 			{
 				Lock.SetActive(true);
@@ -198,7 +198,7 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber--;
 			Busues[BusNumber].SetActive(true);
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 			if (PlayerPrefs.GetInt(ss) == 0)
 			{
 				Lock.SetActive(true);
@@ -217,7 +217,7 @@ public class VehicalSelection : MonoBehaviour
 			BusNumber--;
 			Busues[BusNumber].SetActive(true);
 
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 			if (PlayerPrefs.GetInt(ss) == 0)
 			{
 				Lock.SetActive(true);
@@ -242,7 +242,7 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber++;
 			Busues[BusNumber].SetActive(true);
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 			if (PlayerPrefs.GetInt(ss) == 0)
 			{
 				Lock.SetActive(true);
@@ -261,7 +261,7 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber++;
 			Busues[BusNumber].SetActive(true);
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 			if (PlayerPrefs.GetInt(ss) == 0)
 			{
 				Lock.SetActive(true);
@@ -281,7 +281,7 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber++;
 			Busues[BusNumber].SetActive(true);
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 			if (PlayerPrefs.GetInt(ss) == 0)
 			{
 				Lock.SetActive(true);
@@ -299,7 +299,7 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber++;
 			Busues[BusNumber].SetActive(true);
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 			if (PlayerPrefs.GetInt(ss) == 0)
 			{
 				Lock.SetActive(true);
@@ -318,7 +318,7 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber++;
 			Busues[BusNumber].SetActive(true);
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 			if (PlayerPrefs.GetInt(ss) == 0)
 			{
 				Lock.SetActive(true);
@@ -357,7 +357,7 @@ public class VehicalSelection : MonoBehaviour
 			// its next frame.
 			PlayerPrefs.SetInt("PlayerCoins", playercoins);
 			MainUtill.PlayBuySound = true;
-			string key = "V" + BusNumber + "L";
+			string key = "V" + (BusNumber + 1) + "L";
 			PlayerPrefs.SetInt(key, 1);
 			userCoin.text = playercoins.ToString();
 
