@@ -156,8 +156,7 @@ public class MainUtill : MonoBehaviour
 
 	public void EnableGameObject(GameObject Target)
 	{
-		// Despite the name, this quits the application rather than enabling Target.
-		Application.Quit();
+		Target.SetActive(true);
 	}
 	public void OnClickExit()
 	{
@@ -170,7 +169,7 @@ public class MainUtill : MonoBehaviour
 	}
 	public void OnClickMoreGames()
 	{
-		Application.OpenURL("");
+		Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
 	}
 	public void OnClickRatesUs()
 	{
