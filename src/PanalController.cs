@@ -11,6 +11,7 @@ public class PanalController : MonoBehaviour
 	public GameObject Next;
 	public GameObject Back;
 	public GameObject BlackScreen;
+	public GameObject Setting;
 
 	private void OnEnable()
 	{
@@ -60,16 +61,19 @@ public class PanalController : MonoBehaviour
 	}
 	public void OnClickBack()
 	{
-		
+		BlackScreen.SetActive(true);
 
+		LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 255f, 0.25f);
+		Back.SetActive(true);
+		Invoke("DisableCurrent", 0.1f);
 	}
 	public void OnClickExit()
 	{
-		
+		Application.Quit();
 	}
 	public void OnSetting()
 	{
-		
+		Setting.SetActive(true);
 	}
 
 	public void OnClickMoreGames()
