@@ -46,7 +46,7 @@ namespace UnityEngine
 			for (int end = frame + (int)Math.Round(seconds * 60); frame < end; )
 			{
 				frame++;
-				foreach (MonoBehaviour b in behaviours.Where(b => b.enabled && b.gameObject.activeSelf).ToList())
+				foreach (MonoBehaviour b in Running())
 				{
 					if (!b.started)
 					{
@@ -58,17 +58,24 @@ namespace UnityEngine
 						}
 					}
 				}
-				foreach (MonoBehaviour b in behaviours.Where(b => b.enabled && b.gameObject.activeSelf).ToList())
+				foreach (MonoBehaviour b in Running())
 				{
 					b.Call("Update");
 				}
-				List<KeyValuePair<double, Action>> due = timers.Where(t => t.Key <= Now + 1e-6).ToList();
-				timers.RemoveAll(due.Contains);
+				Predicate<KeyValuePair<double, Action>> isDue = t => t.Key <= Now + 1e-6;
+				List<KeyValuePair<double, Action>> due = timers.FindAll(isDue);
+				timers.RemoveAll(isDue);
 				foreach (KeyValuePair<double, Action> t in due)
 				{
 					t.Value();
 				}
 			}
+		}
+
+		/// <summary>The scripts of active objects that are enabled, as they are now.</summary>
+		static List<MonoBehaviour> Running()
+		{
+			return behaviours.Where(b => b.enabled && b.gameObject.activeSelf).ToList();
 		}
 
 		static void Resume(IEnumerator routine)
