@@ -49,7 +49,7 @@ public class VehicalSelection : MonoBehaviour
 	
 
 	int playercoins;
-	string ss = "";
+	string lockKey = "";
 
 	bool Greater = false, lesser = false, Inc = false, Dec = false;
 
@@ -152,7 +152,7 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(true);
 			// Lock keys are built from the index plus one, e.g. index 2 gives "V3L", matching the
 			// 1-based keys set in MainUtill.
-			ss = "V" + (BusNumber + 1) + "L";
+			lockKey = "V" + (BusNumber + 1) + "L";
 			Lock.SetActive(false);
 			UnlockBtn.SetActive(false);
 			priceTxt.text = VehicalPrices[BusNumber].ToString();
@@ -162,8 +162,8 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber--;
 			Busues[BusNumber].SetActive(true);
-			ss = "V" + (BusNumber + 1) + "L";
-			if (PlayerPrefs.GetInt(ss) == 0)
+			lockKey = "V" + (BusNumber + 1) + "L";
+			if (PlayerPrefs.GetInt(lockKey) == 0)
 			{
 				Lock.SetActive(true);
 				UnlockBtn.SetActive(true);
@@ -180,8 +180,8 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber--;
 			Busues[BusNumber].SetActive(true);
-			ss = "V" + (BusNumber + 1) + "L";
-			if (PlayerPrefs.GetInt(ss) == 0)
+			lockKey = "V" + (BusNumber + 1) + "L";
+			if (PlayerPrefs.GetInt(lockKey) == 0)
 			{
 				Lock.SetActive(true);
 				UnlockBtn.SetActive(true);
@@ -198,8 +198,8 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber--;
 			Busues[BusNumber].SetActive(true);
-			ss = "V" + (BusNumber + 1) + "L";
-			if (PlayerPrefs.GetInt(ss) == 0)
+			lockKey = "V" + (BusNumber + 1) + "L";
+			if (PlayerPrefs.GetInt(lockKey) == 0)
 			{
 				Lock.SetActive(true);
 				UnlockBtn.SetActive(true);
@@ -217,8 +217,8 @@ public class VehicalSelection : MonoBehaviour
 			BusNumber--;
 			Busues[BusNumber].SetActive(true);
 
-			ss = "V" + (BusNumber + 1) + "L";
-			if (PlayerPrefs.GetInt(ss) == 0)
+			lockKey = "V" + (BusNumber + 1) + "L";
+			if (PlayerPrefs.GetInt(lockKey) == 0)
 			{
 				Lock.SetActive(true);
 				UnlockBtn.SetActive(true);
@@ -242,8 +242,8 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber++;
 			Busues[BusNumber].SetActive(true);
-			ss = "V" + (BusNumber + 1) + "L";
-			if (PlayerPrefs.GetInt(ss) == 0)
+			lockKey = "V" + (BusNumber + 1) + "L";
+			if (PlayerPrefs.GetInt(lockKey) == 0)
 			{
 				Lock.SetActive(true);
 				UnlockBtn.SetActive(true);
@@ -261,8 +261,8 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber++;
 			Busues[BusNumber].SetActive(true);
-			ss = "V" + (BusNumber + 1) + "L";
-			if (PlayerPrefs.GetInt(ss) == 0)
+			lockKey = "V" + (BusNumber + 1) + "L";
+			if (PlayerPrefs.GetInt(lockKey) == 0)
 			{
 				Lock.SetActive(true);
 				UnlockBtn.SetActive(true);
@@ -281,8 +281,8 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber++;
 			Busues[BusNumber].SetActive(true);
-			ss = "V" + (BusNumber + 1) + "L";
-			if (PlayerPrefs.GetInt(ss) == 0)
+			lockKey = "V" + (BusNumber + 1) + "L";
+			if (PlayerPrefs.GetInt(lockKey) == 0)
 			{
 				Lock.SetActive(true);
 				UnlockBtn.SetActive(true);
@@ -299,8 +299,8 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber++;
 			Busues[BusNumber].SetActive(true);
-			ss = "V" + (BusNumber + 1) + "L";
-			if (PlayerPrefs.GetInt(ss) == 0)
+			lockKey = "V" + (BusNumber + 1) + "L";
+			if (PlayerPrefs.GetInt(lockKey) == 0)
 			{
 				Lock.SetActive(true);
 				UnlockBtn.SetActive(true);
@@ -318,8 +318,8 @@ public class VehicalSelection : MonoBehaviour
 			Busues[BusNumber].SetActive(false);
 			BusNumber++;
 			Busues[BusNumber].SetActive(true);
-			ss = "V" + (BusNumber + 1) + "L";
-			if (PlayerPrefs.GetInt(ss) == 0)
+			lockKey = "V" + (BusNumber + 1) + "L";
+			if (PlayerPrefs.GetInt(lockKey) == 0)
 			{
 				Lock.SetActive(true);
 				UnlockBtn.SetActive(true);
